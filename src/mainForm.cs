@@ -1778,6 +1778,8 @@ namespace TELDEREL
 
         private void RemoveAllTabs()
         {
+            // Focus leaves the pages first: under Mono, removing the page that holds the focus throws.
+            ISQLtabControl.Focus();
             while (ISQLtabControl.Controls.Count > 0)
             {
                 ISQLtabControl.Controls.RemoveAt(ISQLtabControl.Controls.Count - 1);
