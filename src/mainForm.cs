@@ -949,6 +949,7 @@ namespace TELDEREL
             this.tbMainForm.Buttons.Add(this.tbb4Commit);
             this.tbMainForm.Buttons.Add(this.tbb5Rollback);
             this.tbMainForm.ImageList = this.imageList1;
+            this.tbMainForm.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.tbMainForm.Name = "tbMainForm";
             this.tbMainForm.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.SQLtoolBar_ButtonClick);
             // 
@@ -990,7 +991,7 @@ namespace TELDEREL
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.AutoScroll = true;
-            this.ClientSize = new System.Drawing.Size(240, 268);
+            this.ClientSize = new System.Drawing.Size(240, 296);
             this.Controls.Add(this.ISQLtabControl);
             this.Controls.Add(this.tbMainForm);
             this.Menu = this.mainMenu1;
