@@ -10,12 +10,12 @@ namespace TELDEREL.Tests
 {
     public class MainFormTests
     {
-        static object Get(object o, string name)
+        internal static object Get(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        static void Call(object o, string name, params object[] args)
+        internal static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         }
