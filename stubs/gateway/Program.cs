@@ -131,6 +131,11 @@ namespace Gateway
             return buffer;
         }
 
+        static byte[] ReadSized(Stream s)
+        {
+            return Read(s, BinaryPrimitives.ReadInt32LittleEndian(Read(s, 4)));
+        }
+
         static byte[] Sized(byte[] data)
         {
             byte[] block = new byte[4 + data.Length];
@@ -155,7 +160,7 @@ namespace Gateway
                 {
                     int mode = s.ReadByte();
                     s.Write(new byte[] { (byte)(17 + type), 1 });
-                    string id = Encoding.UTF8.GetString(Read(s, BinaryPrimitives.ReadInt32LittleEndian(Read(s, 4))));
+                    string id = Encoding.UTF8.GetString(ReadSized(s));
                     if (!Settings.Elements("CLIENT").Any(c => c.Value == id))
                     {
                         s.WriteByte(4);
@@ -164,7 +169,7 @@ namespace Gateway
                     s.WriteByte(0);
                     if (mode == 1)
                     {
-                        string cmd = Encoding.UTF8.GetString(Read(s, BinaryPrimitives.ReadInt32LittleEndian(Read(s, 4))));
+                        string cmd = Encoding.UTF8.GetString(ReadSized(s));
                         Session ses = Sessions.GetOrAdd(type + "/" + id, k => new Session { Client = id, TypeName = TypeNames[type] });
                         Result r = new Result();
                         lock (ses)
@@ -273,8 +278,6 @@ namespace Gateway
             }
             catch (Exception e)
             {
-                r.Columns = null;
-                r.Items.Clear();
                 r.Items.Add(new XElement("ERR", e.Message));
             }
         }
