@@ -207,7 +207,7 @@ namespace TELDEREL
 
 		/// <summary>
 		/// Applies the same text rules as DecodeToString and also writes the text of every BIN node
-		/// to the file, one character at a time. The file is created or truncated only after the
+		/// to the file, one byte for each character. The file is created or truncated only after the
 		/// root checks pass, so an empty or wrong reply leaves any existing file untouched.
 		/// </summary>
 		public bool DecodeToFile(string OutFName, out string ResultString)
@@ -264,10 +264,8 @@ namespace TELDEREL
 							for (int i=0;i<rm.Length;i++)
 							{
 								char c=rm[i];
-								// BinaryWriter.Write(char) encodes the character with the writer's
-								// encoding, UTF-8 by default here, so a character above 0x7F takes
-								// more than one byte.
-								bw.Write(c);
+								// Each character carries one byte of the file.
+								bw.Write((byte)c);
 							}
 							break;
 					}//case

@@ -246,6 +246,7 @@ namespace TELDEREL
         public void SendData(byte[] whatToSend)
         {
             CmdID = null;
+            Socket sock = null;
             /*
              * PROTOKOL:
              * 1. Check server version (Byte 0x01)
@@ -260,9 +261,9 @@ namespace TELDEREL
                 // Создаем IPHostEntry на основе имени хоста
                 IPHostEntry ipHostInfo = Dns.GetHostEntry(ServerADDR);
                 // Создаем конечную точку
-                EndPoint endPoint = new IPEndPoint(ipHostInfo.AddressList[0], ServerPort);
+                EndPoint endPoint = new IPEndPoint(Array.Find(ipHostInfo.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork), ServerPort);
                 // Создаем объект Socket
-                Socket sock = new Socket(AddressFamily.InterNetwork,SocketType.Stream, ProtocolType.Tcp);
+                sock = new Socket(AddressFamily.InterNetwork,SocketType.Stream, ProtocolType.Tcp);
                 // Подключаемся к серверу
                 sock.Connect(endPoint);
 
@@ -357,6 +358,10 @@ namespace TELDEREL
             {
                 throw;
             }
+            finally
+            {
+                if (sock != null) sock.Close();
+            }
 
         }
 
@@ -379,14 +384,15 @@ namespace TELDEREL
              */
 
             string retPacket = null;
+            Socket sock = null;
             try
             {
                 // Создаем IPHostEntry на основе имени хоста
                 IPHostEntry ipHostInfo = Dns.GetHostEntry(ServerADDR);
                 // Создаем конечную точку
-                EndPoint endPoint = new IPEndPoint(ipHostInfo.AddressList[0], ServerPort);
+                EndPoint endPoint = new IPEndPoint(Array.Find(ipHostInfo.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork), ServerPort);
                 // Создаем объект Socket
-                Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 // Подключаемся к серверу
                 sock.Connect(endPoint);
 
@@ -494,7 +500,7 @@ namespace TELDEREL
                     DecodeBlock(bPrimer);
                     retPacket = UTF8Encoding.UTF8.GetString(bPrimer, 0, bPrimer.Length);
                     // send ack
-                    bPrimer[0] = CC_OK;
+                    bPrimer = new byte[] { CC_OK };
                     sock.Send(bPrimer, 1, SocketFlags.None);
 
                     CmdID = new byte[16];
@@ -510,6 +516,10 @@ namespace TELDEREL
             catch
             {
                 throw;
+            }
+            finally
+            {
+                if (sock != null) sock.Close();
             }
 
             return retPacket;

@@ -150,6 +150,12 @@ namespace TELDEREL.Tests
                     Assert.Equal("MSSQL demo", ms.Text);
                     Assert.Equal("ms.db", ms.Nodes[1].Nodes[0].Text);
                     Assert.Equal(2, ((System.Collections.ArrayList)MainFormTests.Get(f, "DPFHideItems")).Count);
+
+                    // Each character of a BIN node is one byte of the file.
+                    CmdDecoder dec = new CmdDecoder(LO);
+                    dec.LoadCMD("<REPLAY><BIN>&#xC3;&#xA9;</BIN></REPLAY>");
+                    Assert.False(dec.DecodeToFile(f.dpfFilename, out text));
+                    Assert.Equal(new byte[] { 0xC3, 0xA9 }, File.ReadAllBytes(f.dpfFilename));
                 }
                 finally
                 {
@@ -248,6 +254,37 @@ namespace TELDEREL.Tests
             IOSocketLayer wrong = new IOSocketLayer(LO, "localhost", gw.Port, "handheld-01", null, null, null, DBType.MYSQL);
             e = Assert.ThrowsAny<Exception>(() => wrong.SendData(login));
             Assert.Contains("MYSQL expected", e.Message);
+        }
+
+        [Fact]
+        public void NotReadyAnswerClosesTheConnection()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            try
+            {
+                IOSocketLayer iosl = new IOSocketLayer(LO, "localhost", ((IPEndPoint)server.LocalEndpoint).Port, "handheld-01", null, null, null, DBType.IBFB);
+                typeof(IOSocketLayer).GetField("CmdID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(iosl, new byte[16]);
+                System.Threading.Tasks.Task<Exception> receive = System.Threading.Tasks.Task.Run(() => Record.Exception(() => iosl.ReceiveData()));
+                using (Socket s = server.AcceptSocket())
+                using (NetworkStream ns = new NetworkStream(s))
+                {
+                    ns.ReadTimeout = 5000;
+                    BinaryReader r = new BinaryReader(ns);
+                    Assert.Equal(IOSocketLayer.SR_DATA, r.ReadByte());
+                    s.Send(new byte[] { IOSocketLayer.SR_GLAOS_IB, IOSocketLayer.SR_IDENTIFY_YS });
+                    r.ReadBytes(r.ReadInt32());
+                    s.Send(new byte[] { IOSocketLayer.SR_OK });
+                    r.ReadBytes(16);
+                    s.Send(new byte[] { IOSocketLayer.SR_DATANOTREADY });
+                    Assert.Contains("not ready", receive.Result.Message);
+                    Assert.Equal(-1, ns.ReadByte());
+                }
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]

@@ -259,7 +259,8 @@ namespace Gateway
                                 "\r\nEntry: " + Attr(ses.Entry, "NAME") + "\r\nFile: " + ses.Db.DataSource) });
                         break;
                     case "GETDBLIST":
-                        r.Items.Add(new XElement("BIN", Settings.Element("DBLIST").ToString()));
+                        // The file's UTF-8 bytes, one character for each.
+                        r.Items.Add(new XElement("BIN", Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(Settings.Element("DBLIST").ToString()))));
                         break;
                     case "SQL":
                         RunSQL(ses, cmd.Value, r);
