@@ -116,7 +116,7 @@ namespace TELDEREL
 			if (SrvTypeTag == contag_MYSQL) return concb_MYSQL;
 			if (SrvTypeTag == contag_IBFB) return concb_IBFB;
 			if (SrvTypeTag == contag_MSSQL) return concb_MSSQL;
-			return "";
+			return concb_IBFB;
 		}
 		static public DBType GetDBTypeByTag(string SrvTypeTag)
 		{

@@ -1157,6 +1157,7 @@ namespace TELDEREL
                 LO.Add(status);
                 if (Error)
                 {
+                    iosl = null;
                     LO.ErrorHasOccured("Connect to GLAOS");
                 }
                 else
@@ -1165,6 +1166,10 @@ namespace TELDEREL
                         tvDBList.Nodes[0].Expand();
                     Result = true;
                 }
+            }
+            catch (Exception e)
+            {
+                LO.DisplayErrMsg(e.Message, "Connect");
             }
             finally
             {
@@ -1302,6 +1307,7 @@ namespace TELDEREL
                                 ss = ss.NextSibling;
                             }
                         }
+                        else { dbl = dbl.NextSibling; continue; }
                         dbl = dbl.NextSibling;
                         if (MDLogger.GetDBTypeByTag(dpfi.DBTYPE) != this.ActiveDBType)
                         {
@@ -1894,7 +1900,7 @@ namespace TELDEREL
 
         private void SQLtoolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
         {
-            if (iosl == null) this.ConnectServerGlaos(ActiveDBType);
+            if (iosl == null && !this.ConnectServerGlaos(ActiveDBType)) return;
             if (e.Button == tbb1RunSQL)
             {
                 if (edSQL.Text.Trim() != "")

@@ -15,9 +15,23 @@ namespace TELDEREL.Tests
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        internal static void Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
-            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Runs an action that shows message boxes, closing each from a timer in its modal loop.
+        /// </summary>
+        static void ClosingDialogs(Action act)
+        {
+            using (Timer t = new Timer())
+            {
+                t.Interval = 100;
+                t.Tick += delegate { foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d.Modal).ToArray()) d.Close(); };
+                t.Start();
+                act();
+            }
         }
 
         [Fact]
@@ -31,6 +45,38 @@ namespace TELDEREL.Tests
                 Assert.Equal("handheld-01", ((TextBox)Get(f, "edClientID")).Text);
                 Assert.Equal("Interbase", ((ComboBox)Get(f, "cbServerType")).Text);
                 Assert.True(((Button)Get(f, "btConnectGlaosSrv")).Enabled);
+            }
+
+            string ckf = Path.Combine(mainForm.StartupDirectory, "TELDEREL.ckf");
+            string saved = File.ReadAllText(ckf);
+            try
+            {
+                File.WriteAllText(ckf, saved.Replace("<TYPE>IB</TYPE>", "<TYPE>OR</TYPE>"));
+                using (mainForm f = new mainForm())
+                    Assert.Equal("Interbase", ((ComboBox)Get(f, "cbServerType")).Text);
+            }
+            finally
+            {
+                File.WriteAllText(ckf, saved);
+            }
+        }
+
+        [Fact]
+        public void ConnectFailureLeavesClientUnconnected()
+        {
+            System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            using (mainForm f = new mainForm())
+            {
+                foreach (string port in new[] { "abc", ((System.Net.IPEndPoint)closed.LocalEndpoint).Port.ToString() })
+                {
+                    ((TextBox)Get(f, "edSrvPort")).Text = port;
+                    object connected = null;
+                    ClosingDialogs(() => connected = Call(f, "ConnectServerGlaos", DBType.IBFB));
+                    Assert.Equal(false, connected);
+                    Assert.Null(Get(f, "iosl"));
+                }
             }
         }
 
