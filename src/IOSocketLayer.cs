@@ -702,7 +702,7 @@ namespace TELDEREL
             String RecAnsw="";
             bool retVal = SendAndReceiveResult(cmc.SayEncodedCMD(), true, out RecAnsw);
             cmdec.LoadCMD(RecAnsw);
-            if (cmdec.DecodeToString(out ResultText) == true)
+            if (cmdec.DecodeToString(out ResultText) == true || retVal)
             {
                 return true;
             }
@@ -725,7 +725,7 @@ namespace TELDEREL
             bool res;
             res = SendAndReceiveResult(cmc.SayEncodedCMD(),true, out rdata);
             cmdec.LoadCMD(rdata);
-            res = cmdec.DecodeToFile(DPFName, out ResultString);
+            res = cmdec.DecodeToFile(DPFName, out ResultString) || res;
             return res;
         }
 
@@ -749,7 +749,7 @@ namespace TELDEREL
 
                 ret = SendAndReceiveResult(cmc.SayEncodedCMD(),true, out rdata);
                 cmdec.LoadCMD(rdata);
-                ret = cmdec.DecodeSQLToString(ref tds, out ResultString);
+                ret = cmdec.DecodeSQLToString(ref tds, out ResultString) || ret;
                 return ret;
             }
             finally

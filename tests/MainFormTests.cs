@@ -23,7 +23,7 @@ namespace TELDEREL.Tests
         /// <summary>
         /// Runs an action that shows message boxes, closing each from a timer in its modal loop.
         /// </summary>
-        static void ClosingDialogs(Action act)
+        internal static void ClosingDialogs(Action act)
         {
             using (Timer t = new Timer())
             {
