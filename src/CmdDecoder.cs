@@ -131,9 +131,10 @@ namespace TELDEREL
 		}
 
 		/// <summary>
-		/// Rebuilds table 0, which must already exist. Each FLD adds a string column and increments
-		/// flds, so every FLD must come before any VAL that fills its column. VAL nodes fill a row
-		/// from left to right, and the row is added once flds values have arrived. With FLD a, FLD
+		/// Rebuilds table 0, which must already exist. Each FLD adds a string column (under the
+		/// table's default name when its own is taken) and increments flds, so every FLD must come
+		/// before any VAL that fills its column. VAL nodes fill a row from left to right, and the
+		/// row is added once flds values have arrived. With FLD a, FLD
 		/// b, VAL 1, VAL 2, VAL 3, one row (1, 2) is added and 3 sits in a row that is never added.
 		/// An NL resets curfld, so a partly filled row is dropped and the next VAL starts a new
 		/// row.
@@ -178,7 +179,7 @@ namespace TELDEREL
 						curfld=0;
 						break;
 					case "FLD": //column titles
-						DT.Tables[0].Columns.Add(new DataColumn(docroot.InnerText,System.Type.GetType("System.String")));
+						DT.Tables[0].Columns.Add(new DataColumn(DT.Tables[0].Columns.Contains(docroot.InnerText)?null:docroot.InnerText,System.Type.GetType("System.String")));
 						flds++;
 						break;
 					case "VAL": //value

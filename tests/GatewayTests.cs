@@ -183,6 +183,8 @@ namespace TELDEREL.Tests
             Assert.Equal(2, ds.Tables[0].Columns.Count);
             Assert.Equal("name", ds.Tables[0].Columns[1].ColumnName);
             Assert.Equal("n20", ds.Tables[0].Rows[19][1]);
+            Run(iosl, "select r.id, t.id from run_t r join run_t t on t.id = r.id + 1 order by r.id", ds);
+            Assert.Equal("2", ds.Tables[0].Rows[0][1]);
         }
 
         [Fact]
