@@ -315,12 +315,9 @@ namespace TELDEREL.Tests
             Assert.False(iosl.DBConnected);
 
             // So does any login once the gateway is gone.
-            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            closed.Stop();
             db.DBPATH = "ib.db";
             bool failed = false;
-            MainFormTests.ClosingDialogs(() => failed = new IOSocketLayer(LO, "localhost", ((IPEndPoint)closed.LocalEndpoint).Port, "handheld-01", null, null, null, DBType.IBFB).ConnectToDB(db, out text));
+            MainFormTests.ClosingDialogs(() => failed = new IOSocketLayer(LO, "localhost", MainFormTests.ClosedPort(), "handheld-01", null, null, null, DBType.IBFB).ConnectToDB(db, out text));
             Assert.True(failed);
         }
     }

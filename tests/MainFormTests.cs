@@ -21,6 +21,17 @@ namespace TELDEREL.Tests
         }
 
         /// <summary>
+        /// A loopback port that nothing listens on.
+        /// </summary>
+        internal static int ClosedPort()
+        {
+            System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            closed.Start();
+            closed.Stop();
+            return ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+        }
+
+        /// <summary>
         /// Runs an action that shows message boxes, closing each from a timer in its modal loop.
         /// </summary>
         internal static void ClosingDialogs(Action act)
@@ -64,12 +75,9 @@ namespace TELDEREL.Tests
         [Fact]
         public void ConnectFailureLeavesClientUnconnected()
         {
-            System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            closed.Start();
-            closed.Stop();
             using (mainForm f = new mainForm())
             {
-                foreach (string port in new[] { "abc", ((System.Net.IPEndPoint)closed.LocalEndpoint).Port.ToString() })
+                foreach (string port in new[] { "abc", ClosedPort().ToString() })
                 {
                     ((TextBox)Get(f, "edSrvPort")).Text = port;
                     object connected = null;
