@@ -46,7 +46,7 @@ namespace TELDEREL
 			{
 				// Parse errors are shown through the logger and are not rethrown, so callers
 				// cannot tell from this method whether the load succeeded.
-				LO.DisplayErrMsg(exc.ToString(),"Error during parsing (XML) server result");
+				LO.DisplayErrMsg(exc.ToString(),MDLogger.smsg_ParsingServerResultError);
 				return;
 			}
 		}
@@ -66,7 +66,7 @@ namespace TELDEREL
 			if (docroot==null) return hasErr;
 			if (docroot.Name!="REPLAY")
 			{
-				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!","<REPLAY> expected!");
+				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!",MDLogger.smsg_REPLAYexpctd);
 				ResultString="Rendarel: Damaged or wrong server replay!:<REPLAY> expected!";
 				return true;
 			}
@@ -149,7 +149,7 @@ namespace TELDEREL
 			if (docroot==null) return hasErr;
 			if (docroot.Name!="REPLAY")
 			{
-				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!","<REPLAY> expected!");
+				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!",MDLogger.smsg_REPLAYexpctd);
 				ResultString="Rendarel: Damaged or wrong server replay!:<REPLAY> expected!";
 				return true;
 			}
@@ -220,7 +220,7 @@ namespace TELDEREL
 			if (docroot==null) return hasErr;
 			if (docroot.Name!="REPLAY")
 			{
-				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!","<REPLAY> expected!");
+				LO.DisplayErrMsg("Rendarel: Damaged or wrong server replay!",MDLogger.smsg_REPLAYexpctd);
 				ResultString="Rendarel: Damaged or wrong server replay!:<REPLAY> expected!";
 				return true;
 			}

@@ -154,7 +154,7 @@ namespace TELDEREL
             }
             catch (Exception E)
             {
-                LO.DisplayErrMsg(E.Message,"Glaos client: Sending data error.");                ;
+                LO.DisplayErrMsg(E.Message,MDLogger.smsg_SendingDataError);                ;
                 return true;
             }
             if (waitforresult == false)
@@ -188,7 +188,7 @@ namespace TELDEREL
                     if (retrywait >= SILENT_DATARETRY_COUNT)
                     {
                         retrywait = 0;
-                        dr = LO.DisplayQuestionRetryCancel(DNRE.Message, "Glaos client: Receive data error.");
+                        dr = LO.DisplayQuestionRetryCancel(DNRE.Message, MDLogger.smsg_ReceiveDataError);
                     }
                     else
                     {
@@ -198,7 +198,7 @@ namespace TELDEREL
                 }
                 catch (Exception E)
                 {
-                    dr = LO.DisplayQuestionRetryCancel(E.Message, "Glaos client: Receive data error.");
+                    dr = LO.DisplayQuestionRetryCancel(E.Message, MDLogger.smsg_ReceiveDataError);
                 }
 
                 if (dr == DialogResult.None)
@@ -269,7 +269,7 @@ namespace TELDEREL
 
                 if (sock.Connected == false)
                 {
-                    throw new Exception("Glaos client: Can't connect to the server " + ServerADDR + ":" + ServerPort.ToString());
+                    throw new Exception(MDLogger.smsg_CantConnectToServer + ServerADDR + ":" + ServerPort.ToString());
                 }
 
                 // 1 informs the server that we want to send a command
@@ -279,35 +279,35 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
                 switch (ActiveServerType)
                 {
                     case DBType.MYSQL:
                         if (bPrimer[0] != SR_GLAOS_MY)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (MYSQL expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoMY);
                         break;
                     case DBType.MSSQL:
                         if (bPrimer[0] != SR_GLAOS_MS)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (MSSQL expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoMS);
                         break;
                     case DBType.ORACLE:
                         if (bPrimer[0] != SR_GLAOS_OR)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (Oracle expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoOR);
                         break;
                     default:
                         if (bPrimer[0] != SR_GLAOS_IB)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (IB/FB expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoIB);
                         break;
                 }
                 
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
                 if (bPrimer[0] != SR_IDENTIFY_YS)                    
-                    throw new Exception("Unknown server Glaos answer!");
+                    throw new Exception(MDLogger.smsg_UnknownServerAnswer);
 
                 // sending user identification
                 // 4 Byte = length of user id string
@@ -318,12 +318,12 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
 
                 if (bPrimer[0] != SR_OK)
                 {
-                    throw new Exception("Glaos: Authentication failed (unknown or blocked userid)!");
+                    throw new Exception(MDLogger.smsg_AuthFailed);
                 }
 
 
@@ -336,19 +336,19 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
 
                 if (bPrimer[0] != SR_OK)
                 {
-                    throw new Exception("Glaos server does't accept data!");
+                    throw new Exception(MDLogger.smsg_ServerDsntAcceptData);
                 }
 
                 // after sendin date expexted receiving 16 ut8-byte token identificator of comand.
                 CmdID = new byte[16];
                 if (ReceiveDataBlock(sock, ref CmdID) != 16)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
 
                 sock.Shutdown(SocketShutdown.Both);
@@ -398,7 +398,7 @@ namespace TELDEREL
 
                 if (sock.Connected == false)
                 {
-                    throw new Exception("Glaos client: Can't connect to the server ");
+                    throw new Exception(MDLogger.smsg_CantConnectToServer);
                 }
 
                 byte[] bPrimer = new byte[1];
@@ -407,25 +407,25 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
                 switch (ActiveServerType)
                 {
                     case DBType.MYSQL:
                         if (bPrimer[0] != SR_GLAOS_MY)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (MYSQL expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoMY);
                         break;
                     case DBType.MSSQL:
                         if (bPrimer[0] != SR_GLAOS_MS)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (MSSQL expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoMS);
                         break;
                     case DBType.ORACLE:
                         if (bPrimer[0] != SR_GLAOS_OR)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (Oracle expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoOR);
                         break;
                     default:
                         if (bPrimer[0] != SR_GLAOS_IB)
-                            throw new Exception("Glaos: Wrong protocol version or active DB type (IB/FB expected)!");
+                            throw new Exception(MDLogger.smsg_WrongProtocolNoIB);
                         break;
                 }
 
@@ -433,10 +433,10 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
                 if (bPrimer[0] != SR_IDENTIFY_YS)
-                    throw new Exception("Unknown server Glaos answer!");
+                    throw new Exception(MDLogger.smsg_UnknownServerAnswer);
 
                 // sending user identification
                 // 4 Byte = length of user id string
@@ -447,12 +447,12 @@ namespace TELDEREL
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
 
                 if (bPrimer[0] != SR_OK)
                 {
-                    throw new Exception("Glaos: Authentication failed (unknown or blocked userid)!");
+                    throw new Exception(MDLogger.smsg_AuthFailed);
                 }
 
                 //prepare copy  of command Id
@@ -466,13 +466,13 @@ namespace TELDEREL
                 // Test dat a availibility              
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
                 {
-                    throw new Exception("Glaos client: No data receive!");
+                    throw new Exception(MDLogger.smsg_NoDataReceive);
                 }
 
                 //Data not ready yet
                 if (bPrimer[0] == SR_DATANOTREADY)
                 {
-                    throw new DataNotReadyYetException("Glaos: Data not ready yet. Try later!");
+                    throw new DataNotReadyYetException(MDLogger.smsg_DataNotReadyYet);
                 }
 
                 if (bPrimer[0] == SR_DATA)
@@ -484,17 +484,17 @@ namespace TELDEREL
                     byte[] lenBuffer = new byte[4];
                     if ( ReceiveDataBlock(sock,ref lenBuffer) != 4)
                     {
-                        throw new Exception("Glaos client: No data receive!");
+                        throw new Exception(MDLogger.smsg_NoDataReceive);
                     }
                     recSize = lenBuffer[0] + (lenBuffer[1] << 8) + (lenBuffer[2] << 16) + (lenBuffer[3] << 24);
                     if (recSize < 0)
                     {
-                        throw new Exception("Glaos client: No data receive!");
+                        throw new Exception(MDLogger.smsg_NoDataReceive);
                     }
                     bPrimer = ReceiveSizedBlock(sock, recSize);
                     if (bPrimer.Length != recSize)
                     {
-                        throw new Exception("Glaos client: No data receive!");
+                        throw new Exception(MDLogger.smsg_NoDataReceive);
                     }
                     // data blok decode
                     DecodeBlock(bPrimer);
@@ -506,7 +506,7 @@ namespace TELDEREL
                     CmdID = new byte[16];
                     if (ReceiveDataBlock(sock, ref CmdID) != 16)
                     {
-                        throw new Exception("Glaos client: No data receive!");
+                        throw new Exception(MDLogger.smsg_NoDataReceive);
                     }
                     sock.Shutdown(SocketShutdown.Both);
                     sock.Close();
@@ -669,7 +669,7 @@ namespace TELDEREL
 
             switch (ConnectParam.DBTYPE)
             {
-                case "IB":
+                case MDLogger.contag_IBFB:
                     cmc.AddParam("DBSERVER", ConnectParam.DBHOST + ":");
                     if (ConnectParam.IBSQLDIALECT != String.Empty)
                     {
@@ -684,14 +684,14 @@ namespace TELDEREL
                         cmc.AddParam("CHARSET", ConnectParam.IBDEFCHARSET);
                     }
                     break;
-                case "MY":
+                case MDLogger.contag_MYSQL:
                     cmc.AddParam("DBSERVER", ConnectParam.DBHOST);
                     if (ConnectParam.MYDBPORT != String.Empty)
                     {
                         cmc.AddParam("DBPORT", ConnectParam.MYDBPORT);
                     }
                     break;
-                case "MS":
+                case MDLogger.contag_MSSQL:
                     cmc.AddParam("DBSERVER", ConnectParam.DBHOST);
                     if (ConnectParam.MSOSAUT != String.Empty)
                     {

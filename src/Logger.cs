@@ -92,11 +92,11 @@ namespace TELDEREL
 		}
 		public void MsgDone(string CaptionStr)
 		{
-			DisplayMsg("Done! "+"\r\n"+System.DateTime.Now.ToString()+"\r\nSee output for details.", CaptionStr);
+			DisplayMsg(smsg_Done+"\r\n"+System.DateTime.Now.ToString()+"\r\n"+smsg_SeeOutputForDetails, CaptionStr);
 		}
 		public void ErrorHasOccured(string CaptionStr)
 		{
-			DisplayMsg("Error has occured!"+"\r\n"+System.DateTime.Now.ToString()+"\r\nSee output for details.", CaptionStr);
+			DisplayMsg(smsg_ErrorHasOccured+"\r\n"+System.DateTime.Now.ToString()+"\r\n"+smsg_SeeOutputForDetails, CaptionStr);
 		}
 		public void DisplayMsg(string txtmsg, string cpnmsg)
 		{

@@ -136,11 +136,11 @@ namespace TELDEREL
             // Required for Windows Form Designer support
             InitializeComponent();
             LO = new MDLogger(edOutLog);
-            this.laLogo.Text = "GLaos Client v1.1";
+            this.laLogo.Text = MDLogger.GlaosClientLabelTXT;
             cbServerType.Items.Clear();
-            cbServerType.Items.Add("Interbase");
-            cbServerType.Items.Add("MySQL");
-            cbServerType.Items.Add("MSSQL");
+            cbServerType.Items.Add(MDLogger.concb_IBFB);
+            cbServerType.Items.Add(MDLogger.concb_MYSQL);
+            cbServerType.Items.Add(MDLogger.concb_MSSQL);
             cbServerType.SelectedIndex = 0;
 
             ActiveDBType = DBType.IBFB;
@@ -1032,15 +1032,15 @@ namespace TELDEREL
             d.PSSW = CurNode.Nodes[3].Nodes[0].Text;
             switch (dbtag)
             {
-                case "IB":
+                case MDLogger.contag_IBFB:
                     d.IBROLE = CurNode.Nodes[4].Nodes[0].Text;
                     d.IBSQLDIALECT = CurNode.Nodes[5].Nodes[0].Text;
                     d.IBDEFCHARSET = CurNode.Nodes[6].Nodes[0].Text;
                     break;
-                case "MY":
+                case MDLogger.contag_MYSQL:
                     d.MYDBPORT = CurNode.Nodes[4].Nodes[0].Text;
                     break;
-                case "MS":
+                case MDLogger.contag_MSSQL:
                     d.MSOSAUT = CurNode.Nodes[4].Nodes[0].Text;
                     break;
             }
@@ -1059,14 +1059,14 @@ namespace TELDEREL
         private void SelectCKF()
         {
             string Server = "127.0.0.1";
-            int Port = Convert.ToInt32("37977");
-            string DType = "IB";
+            int Port = Convert.ToInt32(MDLogger.conport_IBFB);
+            string DType = MDLogger.contag_IBFB;
             string Client = "";
             string FNSOURCE = string.Concat( StartupDirectory, Path.DirectorySeparatorChar, cbCKFSelector.Items[cbCKFSelector.SelectedIndex]);
             btConnectGlaosSrv.Enabled = false;
             if ( !File.Exists(FNSOURCE) )
             {
-                LO.DisplayErrMsg("ConnectKey file does not exist!","Error");
+                LO.DisplayErrMsg(MDLogger.smsg_CKFDoesntExist,MDLogger.smsg_Error);
                 return;
             }
             XmlTextReader xmlreader = null;
@@ -1080,7 +1080,7 @@ namespace TELDEREL
                 XmlNode node = doc.DocumentElement;
                 if (node.Name != "CONNECT" || !node.HasChildNodes)
                 {
-                    LO.DisplayErrMsg("Damaged or wrong configuration key file!", "<CONNECT> expected!");
+                    LO.DisplayErrMsg(MDLogger.smsg_DamagedCKF, MDLogger.smsg_CONNECTexpctd);
                     return;
                 }
                 node = node.FirstChild;
@@ -1098,7 +1098,7 @@ namespace TELDEREL
                             }
                             catch
                             {
-                                Port = Convert.ToInt32("37977");
+                                Port = Convert.ToInt32(MDLogger.conport_IBFB);
                             }
                             break;
                         case "TYPE":
@@ -1122,7 +1122,7 @@ namespace TELDEREL
             }
             catch (Exception e)
             {
-                LO.DisplayErrMsg(e.ToString(), "Loading CKF error");
+                LO.DisplayErrMsg(e.ToString(), MDLogger.smsg_LoadingCKFError);
                 return;
             }
             finally { if (xmlreader != null) xmlreader.Close(); }
@@ -1141,7 +1141,7 @@ namespace TELDEREL
             bool Result = false;
             Cursor.Current = Cursors.WaitCursor;
             string but_text = btConnectGlaosSrv.Text;
-            btConnectGlaosSrv.Text = "Please wait!";
+            btConnectGlaosSrv.Text = MDLogger.smsg_PleaseWait;
             btConnectGlaosSrv.Enabled = false;
             try
             {
@@ -1193,7 +1193,7 @@ namespace TELDEREL
         {
             tbConnectionStatus.Text = "";
             string but_text = btRetrieveStatus.Text;
-            btRetrieveStatus.Text = "Please wait!";
+            btRetrieveStatus.Text = MDLogger.smsg_PleaseWait;
             btRetrieveStatus.Enabled = false;
             Cursor.Current = Cursors.WaitCursor;
             try
@@ -1257,7 +1257,7 @@ namespace TELDEREL
                     XmlNode dbl = doc.DocumentElement;
                     if (dbl.Name != "DBLIST")
                     {
-                        LO.DisplayErrMsg("Damaged or wrong database parameters file!", "<DBLIST> expected!");
+                        LO.DisplayErrMsg(MDLogger.smsg_DamagedDPF, MDLogger.smsg_DBLISTexpctd);
                         return;
                     }
                     if (!dbl.HasChildNodes) return;
@@ -1319,7 +1319,7 @@ namespace TELDEREL
                         TreeNode CurDBNode = onetreenode.Nodes[TreeItemIndex];
                         switch (dpfi.DBTYPE)
                         {
-                            case "IB":
+                            case MDLogger.contag_IBFB:
                                 CurDBNode.Nodes.Add("Host");
                                 CurDBNode.Nodes.Add("Path");
                                 CurDBNode.Nodes.Add("User Name");
@@ -1335,9 +1335,9 @@ namespace TELDEREL
                                 CurDBNode.Nodes[4].Nodes.Add(dpfi.IBROLE);
                                 CurDBNode.Nodes[5].Nodes.Add(dpfi.IBSQLDIALECT);
                                 CurDBNode.Nodes[6].Nodes.Add(dpfi.IBDEFCHARSET);
-                                CurDBNode.Nodes[7].Nodes.Add("Interbase");
+                                CurDBNode.Nodes[7].Nodes.Add(MDLogger.concb_IBFB);
                                 break;
-                            case "MY":
+                            case MDLogger.contag_MYSQL:
                                 CurDBNode.Nodes.Add("Host");
                                 CurDBNode.Nodes.Add("Path");
                                 CurDBNode.Nodes.Add("User Name");
@@ -1349,9 +1349,9 @@ namespace TELDEREL
                                 CurDBNode.Nodes[2].Nodes.Add(dpfi.USER);
                                 CurDBNode.Nodes[3].Nodes.Add(dpfi.PSSW);
                                 CurDBNode.Nodes[4].Nodes.Add(dpfi.MYDBPORT);
-                                CurDBNode.Nodes[5].Nodes.Add("MySQL");
+                                CurDBNode.Nodes[5].Nodes.Add(MDLogger.concb_MYSQL);
                                 break;
-                            case "MS":
+                            case MDLogger.contag_MSSQL:
                                 CurDBNode.Nodes.Add("Server");
                                 CurDBNode.Nodes.Add("Database");
                                 CurDBNode.Nodes.Add("User Name");
@@ -1363,7 +1363,7 @@ namespace TELDEREL
                                 CurDBNode.Nodes[2].Nodes.Add(dpfi.USER);
                                 CurDBNode.Nodes[3].Nodes.Add(dpfi.PSSW);
                                 CurDBNode.Nodes[4].Nodes.Add(dpfi.MSOSAUT);
-                                CurDBNode.Nodes[5].Nodes.Add("MSSQL");
+                                CurDBNode.Nodes[5].Nodes.Add(MDLogger.concb_MSSQL);
                                 break;
                         }
                         TreeItemIndex++;
@@ -1371,7 +1371,7 @@ namespace TELDEREL
                 }
                 catch (Exception e)
                 {
-                    LO.DisplayErrMsg(e.ToString(), "Loading CKF error");
+                    LO.DisplayErrMsg(e.ToString(), MDLogger.smsg_LoadingCKFError);
                     return;
                 }
                 finally
@@ -1482,7 +1482,7 @@ namespace TELDEREL
             }
             catch (Exception e)
             {
-                LO.DisplayErrMsg(e.ToString(), "Writing DPF error");
+                LO.DisplayErrMsg(e.ToString(), MDLogger.smsg_WritingDPFError);
                 return;
             }
             finally { if (writer != null) writer.Close(); }
@@ -1594,7 +1594,7 @@ namespace TELDEREL
                     inpass.OSAuthent = string.Equals(CurDPF.MSOSAUT, "1", StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(CurDPF.MSOSAUT, "True", StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(CurDPF.MSOSAUT, "Yes", StringComparison.OrdinalIgnoreCase);
-                    bool IsMSSQLDB = CurDPF.DBTYPE == "MS";
+                    bool IsMSSQLDB = CurDPF.DBTYPE == MDLogger.contag_MSSQL;
                     bool OSAuthent = false;
                     if (IsMSSQLDB)
                     {
@@ -1624,18 +1624,18 @@ namespace TELDEREL
                     inpass.Dispose();
                     if (CurDPF.USER == "" && !OSAuthent)
                     {
-                        MessageBox.Show("User name is empty!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show("User name is empty!", MDLogger.smsg_Error, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                         return;
                     }
                     Cursor.Current = Cursors.WaitCursor;
                     string but_text = btDPFLogin.Text;
-                    btDPFLogin.Text = "Please wait!";
+                    btDPFLogin.Text = MDLogger.smsg_PleaseWait;
                     btDPFLogin.Enabled = false;
                     try
                     {
                         if (iosl == null)
                         {
-                            LO.DisplayMsg("To connect Database first connect to GLAOS", "Warning");
+                            LO.DisplayMsg(MDLogger.smsg_ToConnectDB, MDLogger.smsg_Warning);
                             this.ConnectServerGlaos(ActiveDBType);
                         }
                         if (iosl != null)
@@ -1656,7 +1656,7 @@ namespace TELDEREL
                     }
                     catch
                     {
-                        LO.DisplayErrMsg("Glaos client: Connection error.", "Error");
+                        LO.DisplayErrMsg(MDLogger.smsg_ConnectionError, MDLogger.smsg_Error);
                     }
                     finally
                     {
@@ -1714,7 +1714,7 @@ namespace TELDEREL
                 SelectedDBNode.Nodes[4].Nodes.Add("");
                 SelectedDBNode.Nodes[5].Nodes.Add("");
                 SelectedDBNode.Nodes[6].Nodes.Add("");
-                SelectedDBNode.Nodes[7].Nodes.Add("Interbase");
+                SelectedDBNode.Nodes[7].Nodes.Add(MDLogger.concb_IBFB);
             }
             else if (this.ActiveDBType == DBType.MYSQL)
             {
@@ -1729,7 +1729,7 @@ namespace TELDEREL
                 SelectedDBNode.Nodes[2].Nodes.Add("");
                 SelectedDBNode.Nodes[3].Nodes.Add("");
                 SelectedDBNode.Nodes[4].Nodes.Add("");
-                SelectedDBNode.Nodes[5].Nodes.Add("MySQL");
+                SelectedDBNode.Nodes[5].Nodes.Add(MDLogger.concb_MYSQL);
             }
             else if (this.ActiveDBType == DBType.MSSQL)
             {
@@ -1744,7 +1744,7 @@ namespace TELDEREL
                 SelectedDBNode.Nodes[2].Nodes.Add("");
                 SelectedDBNode.Nodes[3].Nodes.Add("");
                 SelectedDBNode.Nodes[4].Nodes.Add("");
-                SelectedDBNode.Nodes[5].Nodes.Add("MSSQL");
+                SelectedDBNode.Nodes[5].Nodes.Add(MDLogger.concb_MSSQL);
             }
             int i = tvDBList.Nodes[0].Nodes.Add(SelectedDBNode);
             tvDBList.SelectedNode = tvDBList.Nodes[0].Nodes[i];
@@ -1758,7 +1758,7 @@ namespace TELDEREL
             {
                 if (iosl == null)
                 {
-                    LO.DisplayMsg("To connect Database first connect to GLAOS", "Warning");
+                    LO.DisplayMsg(MDLogger.smsg_ToConnectDB, MDLogger.smsg_Warning);
                     this.ConnectServerGlaos(ActiveDBType);
                 }
                 if (iosl != null)
@@ -1775,7 +1775,7 @@ namespace TELDEREL
             }
             catch
             {
-                LO.DisplayErrMsg("Glaos client: Connection error.", "Error");
+                LO.DisplayErrMsg(MDLogger.smsg_ConnectionError, MDLogger.smsg_Error);
             }
             finally
             {
@@ -1810,7 +1810,7 @@ namespace TELDEREL
 
         private void btConnectGlaosSrv_Click(object sender, System.EventArgs e)
         {
-            this.Text = cbServerType.Items[cbServerType.SelectedIndex] + " GLaos Client";
+            this.Text = cbServerType.Items[cbServerType.SelectedIndex] + MDLogger.GlaosCaption;
             ActiveDBType = (DBType)cbServerType.SelectedIndex;
             LoadDPF();
             if (this.ConnectServerGlaos(ActiveDBType))
@@ -2169,15 +2169,15 @@ namespace TELDEREL
         {
             picLogo.Image = ilLogoList.Images[cbServerType.SelectedIndex];
             if ( cbServerType.SelectedIndex == 0) 
-            {   edSrvPort.Text = "37977";
+            {   edSrvPort.Text = MDLogger.conport_IBFB;
                 picLogo.Image = ilLogoList.Images[0];
             }
             else if (cbServerType.SelectedIndex == 1) 
-            {   edSrvPort.Text = "37978";
+            {   edSrvPort.Text = MDLogger.conport_MYSQL;
                 picLogo.Image = ilLogoList.Images[1];
             }
             else if (cbServerType.SelectedIndex == 2) 
-            { edSrvPort.Text = "37979";
+            { edSrvPort.Text = MDLogger.conport_MSSQL;
                 picLogo.Image = ilLogoList.Images[2];
             }
         }
