@@ -154,7 +154,7 @@ namespace TELDEREL
             }
             catch (Exception E)
             {
-                LO.DisplayErrMsg(E.Message,MDLogger.smsg_SendingDataError);                ;
+                LO.DisplayErrMsg(E.Message,MDLogger.smsg_SendingDataError);
                 return true;
             }
             if (waitforresult == false)
@@ -179,7 +179,6 @@ namespace TELDEREL
                 dr = DialogResult.None;
                 try
                 {
-                    tr = "";
                     tr = ReceiveData();
                 }
                 catch (DataNotReadyYetException DNRE)
@@ -274,7 +273,7 @@ namespace TELDEREL
 
                 // 1 informs the server that we want to send a command
                 byte[] bPrimer = new byte[1];
-                bPrimer[0] = 1;
+                bPrimer[0] = CC_ILLSENDDATA;
                 sock.Send(bPrimer, 1, SocketFlags.None);
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
@@ -330,8 +329,8 @@ namespace TELDEREL
                 //sending length of data blok and his full content
                 EncodeBlock(whatToSend);
 
-                byte[] Toto = BitConverter.GetBytes(whatToSend.Length);
-                sock.Send(Toto, Toto.Length, SocketFlags.None);
+                byte[] lenDataBuf = BitConverter.GetBytes(whatToSend.Length);
+                sock.Send(lenDataBuf, lenDataBuf.Length, SocketFlags.None);
                 sock.Send(whatToSend, SocketFlags.None);
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
@@ -353,10 +352,6 @@ namespace TELDEREL
 
                 sock.Shutdown(SocketShutdown.Both);
                 sock.Close();
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -402,7 +397,7 @@ namespace TELDEREL
                 }
 
                 byte[] bPrimer = new byte[1];
-                bPrimer[0] = SR_DATA;
+                bPrimer[0] = CC_ILLRECEIVEDATA;
                 sock.Send(bPrimer, 1, SocketFlags.None);
 
                 if (sock.Receive(bPrimer, 1, SocketFlags.None) != 1)
@@ -513,10 +508,6 @@ namespace TELDEREL
 
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 if (sock != null) sock.Close();
@@ -610,7 +601,7 @@ namespace TELDEREL
 
             if (cmdec.FindParam("DBCON", out tempRes) == true)
             {
-                dbConnected = (tempRes == "1") ? true : false;
+                dbConnected = tempRes == "1";
             }
 
             if (cmdec.FindParam("SQLDL", out tempRes) == true)
