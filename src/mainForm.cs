@@ -112,7 +112,7 @@ namespace TELDEREL
         private MenuItem miSQLPaste1;
         private MenuItem miSQLDelete1;
         private MenuItem miSQLSelectAll1;
-        private MenuItem miInsertTemplate;
+        private MenuItem miSeparator3;
         private MenuItem menuItem11;
         private MenuItem miSQLInsertTemplate;
         #endregion
@@ -187,7 +187,7 @@ namespace TELDEREL
             this.miSQLSelectAll1 = new System.Windows.Forms.MenuItem();
             this.menuItem11 = new System.Windows.Forms.MenuItem();
             this.miSQLInsertTemplate = new System.Windows.Forms.MenuItem();
-            this.miInsertTemplate = new System.Windows.Forms.MenuItem();
+            this.miSeparator3 = new System.Windows.Forms.MenuItem();
             this.miSQLSaveScript = new System.Windows.Forms.MenuItem();
             this.miSQLLoadScript = new System.Windows.Forms.MenuItem();
             this.miAlter00 = new System.Windows.Forms.MenuItem();
@@ -315,7 +315,7 @@ namespace TELDEREL
             this.miSQL.MenuItems.Add(this.miSQLSelectAll1);
             this.miSQL.MenuItems.Add(this.menuItem11);
             this.miSQL.MenuItems.Add(this.miSQLInsertTemplate);
-            this.miSQL.MenuItems.Add(this.miInsertTemplate);
+            this.miSQL.MenuItems.Add(this.miSeparator3);
             this.miSQL.MenuItems.Add(this.miSQLSaveScript);
             this.miSQL.MenuItems.Add(this.miSQLLoadScript);
             this.miSQL.Text = "SQL";
@@ -354,9 +354,9 @@ namespace TELDEREL
             this.miSQLInsertTemplate.Text = "Insert template...";
             this.miSQLInsertTemplate.Click += new System.EventHandler(this.miSQLInsertTemplate_Click);
             // 
-            // miInsertTemplate
+            // miSeparator3
             // 
-            this.miInsertTemplate.Text = "-";
+            this.miSeparator3.Text = "-";
             // 
             // miSQLSaveScript
             // 
@@ -1222,8 +1222,6 @@ namespace TELDEREL
                                 break;
                         }
                     }
-                    else
-                        tbConnectionStatus.Text = tbConnectionStatus.Text;
                     tbDBDetails.Text = iosl.DBParam;
                     if (status != "") LO.Add(status);
                     if (Error) LO.ErrorHasOccured("Retrieve connection status");
@@ -1886,7 +1884,6 @@ namespace TELDEREL
             {
                 tbb1RunSQL.Visible = false;
                 tbb2PrevSQL.Visible = false;
-                tbb3NextSQL.Visible = false;
                 tbb3NextSQL.Visible = false;
                 tbb4Commit.Visible = false;
                 tbb5Rollback.Visible = false;
